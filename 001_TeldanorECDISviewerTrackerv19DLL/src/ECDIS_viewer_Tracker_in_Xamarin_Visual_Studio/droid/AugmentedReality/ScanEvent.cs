@@ -1,0 +1,7 @@
+using Android.Views;
+using Android.Widget;
+
+namespace Teldanor.ViewerTracker.droid
+{
+    public delegate void ScanEventHandler(object sender, ScanEventArgs args);
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Teldanor.ViewerTracker.droid
+{
+	public class ScanEventArgs : EventArgs
+	{
+		public string Text { get; set; }
+	}
+}
