@@ -20,6 +20,7 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 	using Object = Java.Lang.Object;
 	using Timer = System.Timers.Timer;
 	using Android.Support.V4.Content;
+	using Resource = Teldanor.ViewerTracker.droid.Resource;
 
 	[Activity(Label = "Compass", MainLauncher = false)] public class Compass : Activity, ISensorEventListener, ILocationListener, TextView.IOnEditorActionListener
 	{
@@ -129,7 +130,7 @@ Manifest.Permission.Camera
 			List<ShipDetails.AisShipDetail> inRange = new List<ShipDetails.AisShipDetail>();
 			TargetsData data = sender as TargetsData;
 
-			if(data.Status == Status.ERROR && this.firstWrongAdress)
+			if(data.Status == Status.WrongAddress && this.firstWrongAdress)
 			{
 				this.RunOnUiThread(() => Toast.MakeText(this, this.Resources.GetString(Resource.String.offiline_server_error), ToastLength.Long).Show());
 				this.firstWrongAdress = false;
@@ -156,7 +157,7 @@ Manifest.Permission.Camera
 					this.firstOver20Targets = true;
 				}
 
-				data.Targets.Sort((ParseViewerData.ShipDetails.AisShipDetail x, ParseViewerData.ShipDetails.AisShipDetail y)
+				data.Targets.Sort((global::ParseViewerData.ShipDetails.AisShipDetail x, global::ParseViewerData.ShipDetails.AisShipDetail y)
 					=>
 				x.straightDistanceFromLocation.CompareTo(y.straightDistanceFromLocation));
 
@@ -176,7 +177,7 @@ Manifest.Permission.Camera
 						CountryCode = data.Targets[i].CountryCode,
 						Crew = data.Targets[i].Crew,
 						Destination = data.Targets[i].Destination,
-						DeviceType = data.Targets[i].DeviceType,
+						DeviceType = (ShipDetails.DeviceType)data.Targets[i].DeviceType,
 						Dimensions = data.Targets[i].Dimensions,
 						DTE = data.Targets[i].DTE,
 						ETA = data.Targets[i].ETA,
@@ -200,7 +201,7 @@ Manifest.Permission.Camera
 						MaxSpeed = data.Targets[i].MaxSpeed,
 						MMSI = data.Targets[i].MMSI,
 						Name = data.Targets[i].Name,
-						NavigationalStatus = data.Targets[i].NavigationalStatus,
+						NavigationalStatus = (ShipDetails.NavigationalStatus)data.Targets[i].NavigationalStatus,
 						PositionAccuracy = data.Targets[i].PositionAccuracy,
 						POSREF_A = data.Targets[i].POSREF_A,
 						POSREF_B = data.Targets[i].POSREF_B,
@@ -216,7 +217,7 @@ Manifest.Permission.Camera
 						SOG = data.Targets[i].SOG,
 						straightDistanceFromLocation = data.Targets[i].straightDistanceFromLocation,
 						TimeSent = data.Targets[i].TimeSent,
-						Transponder = data.Targets[i].Transponder,
+						Transponder = (ShipDetails.TransponderType)data.Targets[i].Transponder,
 						TrueHeading = data.Targets[i].TrueHeading,
 						UEVIN = data.Targets[i].UEVIN,
 						UTCSecond = data.Targets[i].UTCSecond,

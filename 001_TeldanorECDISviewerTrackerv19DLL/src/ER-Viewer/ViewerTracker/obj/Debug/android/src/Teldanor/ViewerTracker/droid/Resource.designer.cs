@@ -28,6 +28,9 @@ namespace Teldanor.ViewerTracker.droid {
 		
 		public partial class Drawable {
 			
+			// aapt resource value: 0x7f010024
+			public const int arrows3 = 2130772004;
+			
 			// aapt resource value: 0x7f010000
 			public const int back = 2130771968;
 			
@@ -79,6 +82,9 @@ namespace Teldanor.ViewerTracker.droid {
 			// aapt resource value: 0x7f010010
 			public const int label = 2130771984;
 			
+			// aapt resource value: 0x7f010025
+			public const int label2 = 2130772005;
+			
 			// aapt resource value: 0x7f010011
 			public const int latLon = 2130771985;
 			
@@ -93,6 +99,9 @@ namespace Teldanor.ViewerTracker.droid {
 			
 			// aapt resource value: 0x7f010015
 			public const int main_gradientBackgroundHeader_selector = 2130771989;
+			
+			// aapt resource value: 0x7f010026
+			public const int marker3 = 2130772006;
 			
 			// aapt resource value: 0x7f010016
 			public const int menu = 2130771990;
@@ -146,8 +155,29 @@ namespace Teldanor.ViewerTracker.droid {
 		
 		public partial class Id {
 			
+			// aapt resource value: 0x7f020074
+			public const int action_barcode = 2130837620;
+			
+			// aapt resource value: 0x7f020075
+			public const int action_input = 2130837621;
+			
+			// aapt resource value: 0x7f020073
+			public const int action_search = 2130837619;
+			
 			// aapt resource value: 0x7f020003
 			public const int activity_main = 2130837507;
+			
+			// aapt resource value: 0x7f02007f
+			public const int btnBackToCamera = 2130837631;
+			
+			// aapt resource value: 0x7f020077
+			public const int btnCancel = 2130837623;
+			
+			// aapt resource value: 0x7f020079
+			public const int btnClick = 2130837625;
+			
+			// aapt resource value: 0x7f020076
+			public const int btnDismiss = 2130837622;
 			
 			// aapt resource value: 0x7f020004
 			public const int button1 = 2130837508;
@@ -161,8 +191,14 @@ namespace Teldanor.ViewerTracker.droid {
 			// aapt resource value: 0x7f020007
 			public const int camera = 2130837511;
 			
+			// aapt resource value: 0x7f02006b
+			public const int Camera = 2130837611;
+			
 			// aapt resource value: 0x7f020008
 			public const int cameraSurfaceView = 2130837512;
+			
+			// aapt resource value: 0x7f020070
+			public const int chart = 2130837616;
 			
 			// aapt resource value: 0x7f020009
 			public const int chartImg = 2130837513;
@@ -332,8 +368,14 @@ namespace Teldanor.ViewerTracker.droid {
 			// aapt resource value: 0x7f02003e
 			public const int menu = 2130837566;
 			
+			// aapt resource value: 0x7f02006c
+			public const int Menu = 2130837612;
+			
 			// aapt resource value: 0x7f02003f
 			public const int one = 2130837567;
+			
+			// aapt resource value: 0x7f02006d
+			public const int One = 2130837613;
 			
 			// aapt resource value: 0x7f020040
 			public const int progressBar = 2130837568;
@@ -353,26 +395,53 @@ namespace Teldanor.ViewerTracker.droid {
 			// aapt resource value: 0x7f020044
 			public const int ship = 2130837572;
 			
+			// aapt resource value: 0x7f02007e
+			public const int target_list = 2130837630;
+			
 			// aapt resource value: 0x7f020045
 			public const int targetAVGSpeed = 2130837573;
+			
+			// aapt resource value: 0x7f020097
+			public const int TargetAvgSpeed = 2130837655;
 			
 			// aapt resource value: 0x7f020046
 			public const int targetBlueSign = 2130837574;
 			
+			// aapt resource value: 0x7f02008f
+			public const int TargetBlueSign = 2130837647;
+			
+			// aapt resource value: 0x7f020086
+			public const int TargetCargoType = 2130837638;
+			
 			// aapt resource value: 0x7f020047
 			public const int targetClass = 2130837575;
+			
+			// aapt resource value: 0x7f020088
+			public const int TargetClass = 2130837640;
 			
 			// aapt resource value: 0x7f020048
 			public const int targetCog = 2130837576;
 			
+			// aapt resource value: 0x7f02008d
+			public const int TargetCOG = 2130837645;
+			
 			// aapt resource value: 0x7f020049
 			public const int targetCrew = 2130837577;
+			
+			// aapt resource value: 0x7f020092
+			public const int TargetCrew = 2130837650;
 			
 			// aapt resource value: 0x7f02004a
 			public const int targetDestination = 2130837578;
 			
+			// aapt resource value: 0x7f020093
+			public const int TargetDestination = 2130837651;
+			
 			// aapt resource value: 0x7f02004b
 			public const int targetDimensions = 2130837579;
+			
+			// aapt resource value: 0x7f020084
+			public const int TargetDimensions = 2130837636;
 			
 			// aapt resource value: 0x7f02004c
 			public const int targetDistance = 2130837580;
@@ -380,11 +449,20 @@ namespace Teldanor.ViewerTracker.droid {
 			// aapt resource value: 0x7f02004d
 			public const int targetDraught = 2130837581;
 			
+			// aapt resource value: 0x7f020094
+			public const int TargetDraught = 2130837652;
+			
 			// aapt resource value: 0x7f02004e
 			public const int targetEni = 2130837582;
 			
+			// aapt resource value: 0x7f020083
+			public const int TargetENI = 2130837635;
+			
 			// aapt resource value: 0x7f02004f
 			public const int targetEta = 2130837583;
+			
+			// aapt resource value: 0x7f020095
+			public const int TargetETA = 2130837653;
 			
 			// aapt resource value: 0x7f020050
 			public const int targetHazardousCargo = 2130837584;
@@ -392,14 +470,26 @@ namespace Teldanor.ViewerTracker.droid {
 			// aapt resource value: 0x7f020051
 			public const int targetHeading = 2130837585;
 			
+			// aapt resource value: 0x7f02008b
+			public const int TargetHeading = 2130837643;
+			
 			// aapt resource value: 0x7f020052
 			public const int targetImo = 2130837586;
+			
+			// aapt resource value: 0x7f020082
+			public const int TargetIMO = 2130837634;
 			
 			// aapt resource value: 0x7f020053
 			public const int targetLatitude = 2130837587;
 			
+			// aapt resource value: 0x7f020089
+			public const int TargetLatitude = 2130837641;
+			
 			// aapt resource value: 0x7f020054
 			public const int targetLongitude = 2130837588;
+			
+			// aapt resource value: 0x7f02008a
+			public const int TargetLongitude = 2130837642;
 			
 			// aapt resource value: 0x7f020055
 			public const int targetM5Type = 2130837589;
@@ -410,20 +500,44 @@ namespace Teldanor.ViewerTracker.droid {
 			// aapt resource value: 0x7f020058
 			public const int targetMaxSpeed = 2130837592;
 			
+			// aapt resource value: 0x7f020087
+			public const int TargetMaxSpeed = 2130837639;
+			
 			// aapt resource value: 0x7f020057
 			public const int targetMMSI = 2130837591;
+			
+			// aapt resource value: 0x7f020080
+			public const int TargetMMSI = 2130837632;
 			
 			// aapt resource value: 0x7f020059
 			public const int targetName = 2130837593;
 			
+			// aapt resource value: 0x7f020081
+			public const int TargetName = 2130837633;
+			
 			// aapt resource value: 0x7f02005a
 			public const int targetPassengers = 2130837594;
+			
+			// aapt resource value: 0x7f020091
+			public const int TargetPassengers = 2130837649;
 			
 			// aapt resource value: 0x7f02005b
 			public const int targetPersonel = 2130837595;
 			
+			// aapt resource value: 0x7f020090
+			public const int TargetPersonnel = 2130837648;
+			
+			// aapt resource value: 0x7f020096
+			public const int TargetPollCategory = 2130837654;
+			
 			// aapt resource value: 0x7f02005c
 			public const int targetRot = 2130837596;
+			
+			// aapt resource value: 0x7f02008e
+			public const int TargetROT = 2130837646;
+			
+			// aapt resource value: 0x7f020085
+			public const int TargetShipType = 2130837637;
 			
 			// aapt resource value: 0x7f02005f
 			public const int targetsList = 2130837599;
@@ -433,6 +547,9 @@ namespace Teldanor.ViewerTracker.droid {
 			
 			// aapt resource value: 0x7f02005d
 			public const int targetSog = 2130837597;
+			
+			// aapt resource value: 0x7f02008c
+			public const int TargetSOG = 2130837644;
 			
 			// aapt resource value: 0x7f02005e
 			public const int targetTitle = 2130837598;
@@ -446,17 +563,35 @@ namespace Teldanor.ViewerTracker.droid {
 			// aapt resource value: 0x7f020063
 			public const int three = 2130837603;
 			
+			// aapt resource value: 0x7f02006f
+			public const int Three = 2130837615;
+			
 			// aapt resource value: 0x7f020064
 			public const int thumbnail = 2130837604;
 			
 			// aapt resource value: 0x7f020065
 			public const int two = 2130837605;
 			
+			// aapt resource value: 0x7f02006e
+			public const int Two = 2130837614;
+			
 			// aapt resource value: 0x7f020066
 			public const int txtCog = 2130837606;
 			
+			// aapt resource value: 0x7f020071
+			public const int txtCOG = 2130837617;
+			
+			// aapt resource value: 0x7f02007a
+			public const int txtDialog = 2130837626;
+			
+			// aapt resource value: 0x7f02007d
+			public const int txtDist = 2130837629;
+			
 			// aapt resource value: 0x7f020067
 			public const int txtHeading = 2130837607;
+			
+			// aapt resource value: 0x7f020078
+			public const int txtIPAdress = 2130837624;
 			
 			// aapt resource value: 0x7f020068
 			public const int txtLat = 2130837608;
@@ -464,8 +599,17 @@ namespace Teldanor.ViewerTracker.droid {
 			// aapt resource value: 0x7f020069
 			public const int txtLon = 2130837609;
 			
+			// aapt resource value: 0x7f02007b
+			public const int txtMMSI = 2130837627;
+			
+			// aapt resource value: 0x7f02007c
+			public const int txtName = 2130837628;
+			
 			// aapt resource value: 0x7f02006a
 			public const int txtSog = 2130837610;
+			
+			// aapt resource value: 0x7f020072
+			public const int txtSOG = 2130837618;
 			
 			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -480,6 +624,9 @@ namespace Teldanor.ViewerTracker.droid {
 			// aapt resource value: 0x7f030000
 			public const int activity_main = 2130903040;
 			
+			// aapt resource value: 0x7f030013
+			public const int activity_manualadress = 2130903059;
+			
 			// aapt resource value: 0x7f030001
 			public const int activity_target_details = 2130903041;
 			
@@ -488,6 +635,9 @@ namespace Teldanor.ViewerTracker.droid {
 			
 			// aapt resource value: 0x7f030003
 			public const int BarCodeScan = 2130903043;
+			
+			// aapt resource value: 0x7f030010
+			public const int Compass = 2130903056;
 			
 			// aapt resource value: 0x7f030004
 			public const int dialog_fragment_layout = 2130903044;
@@ -516,8 +666,20 @@ namespace Teldanor.ViewerTracker.droid {
 			// aapt resource value: 0x7f03000c
 			public const int ManualInputAdress = 2130903052;
 			
+			// aapt resource value: 0x7f030011
+			public const int MyDialogScreen = 2130903057;
+			
 			// aapt resource value: 0x7f03000d
 			public const int Settings = 2130903053;
+			
+			// aapt resource value: 0x7f030012
+			public const int Targets_List_Item = 2130903058;
+			
+			// aapt resource value: 0x7f030014
+			public const int tgt_details = 2130903060;
+			
+			// aapt resource value: 0x7f030015
+			public const int tgt_list = 2130903061;
 			
 			// aapt resource value: 0x7f03000e
 			public const int zxingscanneractivitylayout = 2130903054;
@@ -537,6 +699,9 @@ namespace Teldanor.ViewerTracker.droid {
 			
 			// aapt resource value: 0x7f040000
 			public const int main_activity_actions = 2130968576;
+			
+			// aapt resource value: 0x7f040001
+			public const int MenuMain = 2130968577;
 			
 			static Menu() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -560,8 +725,29 @@ namespace Teldanor.ViewerTracker.droid {
 			// aapt resource value: 0x7f050007
 			public const int action_settings2_text = 2131034119;
 			
+			// aapt resource value: 0x7f05001d
+			public const int alertClose = 2131034141;
+			
+			// aapt resource value: 0x7f05001e
+			public const int alertConfigureWIFI = 2131034142;
+			
+			// aapt resource value: 0x7f05001f
+			public const int alertDismiss = 2131034143;
+			
+			// aapt resource value: 0x7f050020
+			public const int alertRetry = 2131034144;
+			
+			// aapt resource value: 0x7f050021
+			public const int alertTitle = 2131034145;
+			
 			// aapt resource value: 0x7f050000
 			public const int ApplicationName = 2131034112;
+			
+			// aapt resource value: 0x7f050022
+			public const int barcodeCanceled = 2131034146;
+			
+			// aapt resource value: 0x7f050023
+			public const int connection_lost = 2131034147;
 			
 			// aapt resource value: 0x7f050008
 			public const int connectTeldanor = 2131034120;
@@ -574,6 +760,15 @@ namespace Teldanor.ViewerTracker.droid {
 			
 			// aapt resource value: 0x7f05000b
 			public const int error_wifi_text = 2131034123;
+			
+			// aapt resource value: 0x7f050024
+			public const int gps_error_1 = 2131034148;
+			
+			// aapt resource value: 0x7f050026
+			public const int ipaddressCheck = 2131034150;
+			
+			// aapt resource value: 0x7f050025
+			public const int ipAdressFound = 2131034149;
 			
 			// aapt resource value: 0x7f05000c
 			public const int locationRequired = 2131034124;
@@ -620,14 +815,38 @@ namespace Teldanor.ViewerTracker.droid {
 			// aapt resource value: 0x7f050019
 			public const int message_title_text = 2131034137;
 			
+			// aapt resource value: 0x7f050029
+			public const int no_target_in_range = 2131034153;
+			
+			// aapt resource value: 0x7f050027
+			public const int noIPAdressFound = 2131034151;
+			
 			// aapt resource value: 0x7f050002
 			public const int NoTargetsInRange = 2131034114;
+			
+			// aapt resource value: 0x7f050028
+			public const int noWifi = 2131034152;
+			
+			// aapt resource value: 0x7f05002a
+			public const int offiline_server_error = 2131034154;
+			
+			// aapt resource value: 0x7f05002b
+			public const int progressMessage = 2131034155;
+			
+			// aapt resource value: 0x7f05002c
+			public const int progressTitle = 2131034156;
 			
 			// aapt resource value: 0x7f05001a
 			public const int scanCode = 2131034138;
 			
 			// aapt resource value: 0x7f05001b
 			public const int showPopup = 2131034139;
+			
+			// aapt resource value: 0x7f05002d
+			public const int targets_max_range = 2131034157;
+			
+			// aapt resource value: 0x7f05002e
+			public const int to_many_targets_found = 2131034158;
 			
 			// aapt resource value: 0x7f050003
 			public const int TooManyTargets = 2131034115;

@@ -1,0 +1,65 @@
+using System;
+using System.Threading;
+using Android.Host;
+using Teldanor.EcdisViewer;
+using Teldanor.ViewerTracker.droid;
+using Xunit;
+
+namespace ViewerTracker.Tests
+{
+	/// <summary>A test that drives the app through the Android stand-in's host, as the phone does.</summary>
+	public abstract class PhoneTest : IDisposable
+	{
+		protected Phone phone;
+		protected Viewer viewer;
+
+		protected void StartViewer()
+		{
+			viewer = new Viewer();
+			viewer.Start();
+		}
+
+		protected void Launch(bool wifi = true)
+		{
+			phone = new Phone(typeof(MainActivity).Assembly);
+			phone.SetWifi(wifi);
+			phone.Launch();
+		}
+
+		protected string Text(int id)
+		{
+			return phone.Top.Resources.GetString(id);
+		}
+
+		protected void WaitFor(Func<bool> condition, double seconds = 10)
+		{
+			DateTime end = DateTime.Now.AddSeconds(seconds);
+			while (DateTime.Now < end)
+			{
+				lock (phone.UiLock)
+					if (condition())
+						return;
+				Thread.Sleep(100);
+			}
+			Assert.Fail("timed out; " + phone.Screen());
+		}
+
+		protected void WaitForToast(int id, double seconds = 10)
+		{
+			string text = Text(id);
+			WaitFor(() => phone.Toasts.Contains(text), seconds);
+		}
+
+		protected bool Shows(string text)
+		{
+			return phone.Screen().Contains(text);
+		}
+
+		public void Dispose()
+		{
+			viewer?.Dispose();
+			// what this test left running in the app does not act on the next test's phone
+			phone?.SetWifi(true);
+		}
+	}
+}
