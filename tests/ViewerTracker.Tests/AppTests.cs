@@ -6,13 +6,17 @@ namespace ViewerTracker.Tests
 	public class AppTests : PhoneTest
 	{
 		[Fact]
-		public void LaunchWithoutWifiShowsMainScreenAndNoWifiAlert()
+		public void LaunchWithoutWifiShowsMainScreenAndNoWifiAlertWhoseConfigureWifiLocates()
 		{
+			StartViewer();
 			Launch(wifi: false);
 			Assert.IsType<MainActivity>(phone.Top);
 			Assert.Contains("chart ImageView", phone.Screen());
 			Assert.Contains("dialog: \"" + Text(Resource.String.alertTitle) + "\" \"" + Text(Resource.String.noWifi) + "\" ["
 				+ Text(Resource.String.alertConfigureWIFI) + "] [" + Text(Resource.String.alertDismiss) + "]", phone.Screen());
+			phone.Positive();
+			Assert.True(phone.Wifi);
+			WaitForToast(Resource.String.ipAdressFound);
 		}
 
 		[Fact]

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using Android.Host;
 using Teldanor.EcdisViewer;
@@ -10,8 +12,15 @@ namespace ViewerTracker.Tests
 	/// <summary>A test that drives the app through the Android stand-in's host, as the phone does.</summary>
 	public abstract class PhoneTest : IDisposable
 	{
+		static PhoneTest()
+		{
+			// the app's pollers block pool threads on HTTP; the tests' phones leave theirs running
+			ThreadPool.SetMinThreads(64, 64);
+		}
+
 		protected Phone phone;
 		protected Viewer viewer;
+		protected readonly List<string> said = new List<string>();
 
 		protected void StartViewer()
 		{
@@ -22,6 +31,7 @@ namespace ViewerTracker.Tests
 		protected void Launch(bool wifi = true)
 		{
 			phone = new Phone(typeof(MainActivity).Assembly);
+			phone.Output += line => { lock (said) said.Add(line); };
 			phone.SetWifi(wifi);
 			phone.Launch();
 		}
@@ -48,6 +58,12 @@ namespace ViewerTracker.Tests
 		{
 			string text = Text(id);
 			WaitFor(() => phone.Toasts.Contains(text), seconds);
+		}
+
+		protected int Toasted(int id)
+		{
+			lock (phone.UiLock)
+				return phone.Toasts.Count(t => t == Text(id));
 		}
 
 		protected bool Shows(string text)
