@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Net.Sockets;
 using System.Threading;
 using Teldanor.ViewerTracker.droid;
 using Xunit;
@@ -41,6 +42,21 @@ namespace ViewerTracker.Tests
 			StartViewer();
 			phone.Positive();
 			WaitForToast(Resource.String.ipAdressFound);
+		}
+
+		[Fact]
+		public void LocatorErrorGivesAlertWhoseCloseFinishesTheApp()
+		{
+			using (new UdpClient(11000))
+			{
+				Launch();
+				WaitFor(() => Shows("\"Error : System.Net.Sockets.SocketException"));
+				Assert.Contains("[" + Text(Resource.String.alertClose) + "]\n", phone.Screen());
+				phone.Back();
+				Assert.NotEmpty(phone.Dialogs);
+				phone.Positive();
+				Assert.Null(phone.Top);
+			}
 		}
 
 		[Fact]
