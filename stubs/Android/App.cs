@@ -24,8 +24,7 @@ namespace Android.App
 	public enum Result
 	{
 		Canceled = 0,
-		Ok = -1,
-		FirstUser = 1
+		Ok = -1
 	}
 
 	public class Application : Context
@@ -314,7 +313,6 @@ namespace Android.Support.V4.App
 		public const int StyleNoFrame = 2;
 		internal Phone Phone;
 
-		public Android.App.Activity Activity { get; internal set; }
 		public Android.App.Dialog Dialog { get; internal set; }
 		public View View { get; internal set; }
 

@@ -171,7 +171,7 @@ namespace Android.Content.Res
 
 		public DisplayMetrics DisplayMetrics
 		{
-			get { return new DisplayMetrics { Density = Phone.Density, WidthPixels = Phone.ScreenWidth, HeightPixels = Phone.ScreenHeight }; }
+			get { return new DisplayMetrics { Density = Phone.Density }; }
 		}
 
 		public Configuration Configuration
@@ -281,8 +281,6 @@ namespace Android.Util
 	public class DisplayMetrics : Java.Lang.Object
 	{
 		public float Density { get; set; }
-		public int WidthPixels { get; set; }
-		public int HeightPixels { get; set; }
 	}
 
 	public enum ComplexUnitType

@@ -154,10 +154,7 @@ namespace Android.Hardware
 	{
 		internal Sensor(SensorType type)
 		{
-			Type = type;
 		}
-
-		public SensorType Type { get; }
 	}
 
 	public class SensorEvent : Java.Lang.Object
@@ -237,10 +234,8 @@ namespace Android.Locations
 	{
 		public Location(string provider)
 		{
-			Provider = provider;
 		}
 
-		public string Provider { get; }
 		public double Latitude { get; set; }
 		public double Longitude { get; set; }
 	}

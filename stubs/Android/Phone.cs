@@ -347,7 +347,6 @@ namespace Android.Host
 			{
 				Activity activity = Top;
 				fragment.Phone = this;
-				fragment.Activity = activity;
 				fragment.Dialog = new Dialog(activity);
 				fragment.OnCreate(null);
 				fragment.View = fragment.OnCreateView(activity.LayoutInflater, null, null);

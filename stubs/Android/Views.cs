@@ -143,7 +143,6 @@ namespace Android.Views
 
 		public class LayoutParams : Java.Lang.Object
 		{
-			public const int MatchParent = -1;
 			public const int WrapContent = -2;
 		}
 	}
@@ -258,7 +257,6 @@ namespace Android.Views
 	public enum MotionEventActions
 	{
 		Down = 0,
-		Up = 1,
 		Mask = 255
 	}
 
@@ -564,16 +562,10 @@ namespace Android.Widget
 		{
 			public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
 			{
-				Parent = parent;
-				View = view;
 				Position = position;
-				Id = id;
 			}
 
-			public AdapterView Parent { get; }
-			public View View { get; }
 			public int Position { get; }
-			public long Id { get; }
 		}
 	}
 
@@ -896,9 +888,6 @@ namespace Android.Graphics.Drawables
 	{
 		public ColorDrawable(Color color)
 		{
-			Color = color;
 		}
-
-		public Color Color { get; }
 	}
 }

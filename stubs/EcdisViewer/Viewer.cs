@@ -147,7 +147,7 @@ namespace Teldanor.EcdisViewer
 			for (int x = 0; x < width; x++)
 				Array.Copy(colour, 0, row, 1 + x * 3, 3);
 			var pixels = new MemoryStream();
-			using (var zlib = new ZLibStream(pixels, CompressionLevel.Fastest, true))
+			using (var zlib = new ZLibStream(pixels, CompressionLevel.SmallestSize, true))
 				for (int y = 0; y < height; y++)
 					zlib.Write(row, 0, row.Length);
 			Chunk(png, "IDAT", pixels.ToArray());

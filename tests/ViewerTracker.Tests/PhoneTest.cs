@@ -74,8 +74,12 @@ namespace ViewerTracker.Tests
 		public void Dispose()
 		{
 			viewer?.Dispose();
-			// what this test left running in the app does not act on the next test's phone
-			phone?.SetWifi(true);
+			if (phone == null)
+				return;
+			// the user backs out of the app, and what it leaves running does not act on the next test's phone
+			for (int i = 0; i < 10 && phone.Top != null; i++)
+				phone.Back();
+			phone.SetWifi(true);
 		}
 	}
 }
