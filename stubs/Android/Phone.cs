@@ -329,8 +329,13 @@ namespace Android.Host
 			lock (UiLock)
 			{
 				Menu = menu;
-				Say("menu: " + string.Join(", ", menu.Items.Select(i => Name("Id", i.ItemId) + " \"" + i.TitleFormatted + "\"")));
+				Say(Describe(menu));
 			}
+		}
+
+		string Describe(PopupMenu menu)
+		{
+			return "menu: " + string.Join(", ", menu.Items.Select(i => Name("Id", i.ItemId) + " \"" + i.TitleFormatted + "\""));
 		}
 
 		internal void DismissMenu(PopupMenu menu)
@@ -375,7 +380,7 @@ namespace Android.Host
 				foreach (Dialog dialog in Dialogs)
 					text.Append(dialog.Describe()).Append('\n');
 				if (Menu != null)
-					text.Append("menu: ").Append(string.Join(", ", Menu.Items.Select(i => Name("Id", i.ItemId) + " \"" + i.TitleFormatted + "\""))).Append('\n');
+					text.Append(Describe(Menu)).Append('\n');
 				if (Camera != null)
 					text.Append("camera: preview " + (Camera.Previewing ? "on" : "off") + ", picture " + Camera.PictureSize + "\n");
 				if (scan != null)
