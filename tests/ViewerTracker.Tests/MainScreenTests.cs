@@ -40,6 +40,7 @@ namespace ViewerTracker.Tests
 			WaitFor(() => Shows(Text(Resource.String.noIPAdressFound)), 15);
 			Assert.Contains("[" + Text(Resource.String.alertRetry) + "] [" + Text(Resource.String.alertDismiss) + "]", phone.Screen());
 			StartViewer();
+			Thread.Sleep(1000); // the first search's thread ends
 			phone.Positive();
 			WaitForToast(Resource.String.ipAdressFound);
 		}

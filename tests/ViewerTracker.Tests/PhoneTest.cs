@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Sockets;
 using System.Threading;
 using Android.Host;
 using Teldanor.EcdisViewer;
@@ -80,6 +81,20 @@ namespace ViewerTracker.Tests
 			for (int i = 0; i < 10 && phone.Top != null; i++)
 				phone.Back();
 			phone.SetWifi(true);
+			// a locator thread that found the viewer holds its port until its handlers return: the next test's locator waits
+			for (int free = 0, tries = 0; free < 2 && tries < 100; tries++)
+			{
+				try
+				{
+					using (new UdpClient(11000))
+						free++;
+				}
+				catch (SocketException)
+				{
+					free = 0;
+				}
+				Thread.Sleep(150);
+			}
 		}
 	}
 }
