@@ -202,8 +202,15 @@ namespace Teldanor.ViewerTracker.droid
 		{
 			if (!CheckWIFI())
 			{
-				this.StartUpWIFI();
+				RunOnUiThread(() => this.StartUpWIFI());
 			}
+		}
+
+		protected override void OnDestroy()
+		{
+			_timer.Dispose();
+			vwDataReceiver.Stop();
+			base.OnDestroy();
 		}
 
 		public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)

@@ -1,6 +1,7 @@
 // Stand-in for Android's Android.App and Android.Support.V4.App (Android can't run here): activities, dialogs and
 // dialog fragments, with the members the app calls. The host's side (Android.Host.Phone) runs their lifecycle.
 using System;
+using System.Threading;
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -71,6 +72,10 @@ namespace Android.App
 		}
 
 		protected internal virtual void OnStart()
+		{
+		}
+
+		protected internal virtual void OnRestart()
 		{
 		}
 
@@ -182,6 +187,9 @@ namespace Android.App
 
 		public Dialog(Context context)
 		{
+			// a dialog needs a looper: only the UI thread has one
+			if (!Monitor.IsEntered(context.Phone.UiLock))
+				throw new InvalidOperationException("Can't create handler inside thread that has not called Looper.prepare()");
 			Context = context;
 		}
 
@@ -312,12 +320,14 @@ namespace Android.Support.V4.App
 	{
 		public const int StyleNoFrame = 2;
 		internal Phone Phone;
+		internal bool Created;
 
 		public Android.App.Dialog Dialog { get; internal set; }
 		public View View { get; internal set; }
 
 		public virtual void OnCreate(Bundle savedInstanceState)
 		{
+			Created = true;
 		}
 
 		public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -248,6 +248,15 @@ namespace Android.Runtime
 	{
 	}
 
+	public static class Extensions
+	{
+		/// <summary>The Java object seen through another of its types (here the managed object already is one).</summary>
+		public static TResult JavaCast<TResult>(this Java.Lang.Object instance) where TResult : class
+		{
+			return (TResult)(object)instance;
+		}
+	}
+
 	public static class ResourceIdManager
 	{
 		static bool updated;

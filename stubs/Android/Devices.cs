@@ -218,6 +218,12 @@ namespace Android.Locations
 			lock (phone.UiLock)
 				phone.LocationListeners.Add(listener);
 		}
+
+		public void RemoveUpdates(ILocationListener listener)
+		{
+			lock (phone.UiLock)
+				phone.LocationListeners.Remove(listener);
+		}
 	}
 
 	public class LocationProvider : Java.Lang.Object

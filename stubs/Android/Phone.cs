@@ -203,6 +203,7 @@ namespace Android.Host
 					Activity below = Top;
 					if (below != null && below.Stopped)
 					{
+						below.OnRestart();
 						below.OnStart();
 						below.Stopped = false;
 						Surfaces(below.Content, true);
@@ -354,6 +355,8 @@ namespace Android.Host
 				fragment.Phone = this;
 				fragment.Dialog = new Dialog(activity);
 				fragment.OnCreate(null);
+				if (!fragment.Created)
+					throw new InvalidOperationException("Fragment " + fragment.GetType().Name + " did not call through to super.onCreate()");
 				fragment.View = fragment.OnCreateView(activity.LayoutInflater, null, null);
 				fragment.OnResume();
 				Fragments.Add(fragment);
@@ -383,6 +386,8 @@ namespace Android.Host
 					text.Append(Describe(Menu)).Append('\n');
 				if (Camera != null)
 					text.Append("camera: preview " + (Camera.Previewing ? "on" : "off") + ", picture " + Camera.PictureSize + "\n");
+				if (LocationListeners.Count > 0)
+					text.Append("gps: on\n");
 				if (scan != null)
 					text.Append("scanning\n");
 				foreach (View view in Top?.Content?.Tree().Where(v => v.Drawn?.Count > 0) ?? Enumerable.Empty<View>())

@@ -48,7 +48,7 @@ namespace ViewerTracker.Tests
 			phone.Show(new MyDialogFragment());
 			phone.Click("btnClick");
 			phone.Click("btnClick");
-			Assert.Contains("txtDialog TextView \"You clicked the button 1 times.\"", phone.Screen());
+			Assert.Contains("txtDialog TextView \"You clicked the button 2 times.\"", phone.Screen());
 			phone.Click("btnDismiss");
 			Assert.Empty(phone.Fragments);
 		}

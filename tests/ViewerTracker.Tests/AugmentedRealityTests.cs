@@ -152,12 +152,19 @@ namespace ViewerTracker.Tests
 			string screen = phone.Screen();
 			Assert.Contains("target_list ListView 4 rows", screen);
 			Assert.Contains("txtMMSI TextView \"205100075\"\n  txtName TextView \"MAAS 12\"\n  txtDist TextView \"0.3 Km\"", screen);
+			Assert.DoesNotContain("gps: on", screen);
 			phone.Item("target_list", 2);
 			Assert.IsType<TargetsDetails>(phone.Top);
 			Assert.Equal("  TargetMMSI TextView \"205100038\"", Field("TargetMMSI"));
 			phone.Back();
 			phone.Click("btnBackToCamera");
 			Assert.IsType<Compass>(phone.Top);
+			// back on the camera, GPS fixes and the targets come again
+			Assert.Contains("gps: on", phone.Screen());
+			phone.Click("kmWrapper");
+			phone.Type("kmPicker", "5");
+			phone.Done("kmPicker");
+			WaitForDrawing("text \"205100371\"");
 		}
 
 		[Fact]
@@ -189,6 +196,11 @@ namespace ViewerTracker.Tests
 				("TargetAvgSpeed", "4 km/h")
 			};
 			Assert.All(expected, field => Assert.EndsWith(" \"" + field.text + "\"", Field(field.id)));
+
+			// south of the equator and west of Greenwich
+			var details = (TargetsDetails)phone.Top;
+			Assert.Equal("33° 51' 24.48\" S", details.displayLatitude(-33.8568));
+			Assert.Equal("70° 38' 53.88\" W", details.displayLongitude(-70.6483));
 		}
 	}
 }

@@ -118,8 +118,12 @@ namespace ViewerTracker.Tests
 		public void ViewerStoppingGivesConnectionLost()
 		{
 			LaunchAndFind();
+			phone.Rotate();
 			viewer.Dispose();
 			WaitForToast(Resource.String.connection_lost, 75);
+			// the activity that rotation destroyed polls no more
+			Thread.Sleep(5000);
+			Assert.Equal(1, Toasted(Resource.String.connection_lost));
 		}
 
 		[Fact]
@@ -141,6 +145,12 @@ namespace ViewerTracker.Tests
 			phone.SetWifi(false);
 			WaitFor(() => phone.Wifi, 17);
 			WaitFor(() => Toasted(Resource.String.ipAdressFound) == 2);
+			// the closed app's watchdog is stopped
+			phone.Back();
+			Assert.Null(phone.Top);
+			phone.SetWifi(false);
+			Thread.Sleep(16000);
+			Assert.False(phone.Wifi);
 		}
 	}
 }

@@ -399,6 +399,12 @@ namespace ParseViewerData
             GetTargetsData();
         }
 
+        //stops the polling, when the screen that reads the targets is closed
+        public void Stop()
+        {
+            _timer.Stop();
+        }
+
         private void GetTargetsData()
         {
             if (!string.IsNullOrEmpty(_viewerAddress))
@@ -546,6 +552,12 @@ namespace ParseViewerData
         void _timer_Elapsed(object sender, object e)
         {
             GetViewerData();
+        }
+
+        //stops the polling, when the screen that shows the charts is closed
+        public void Stop()
+        {
+            _timer.Stop();
         }
         private void GetViewerData()
         {

@@ -10,6 +10,7 @@ namespace Teldanor.ViewerTracker.droid
 	{
 		public override void OnCreate(Bundle savedInstanceState)
 		{
+			base.OnCreate(savedInstanceState);
 			_clickCount = 0;
 		}
 
@@ -26,8 +27,8 @@ namespace Teldanor.ViewerTracker.droid
 
 			Button dialog_button = view.FindViewById<Button>(Resource.Id.btnClick);
 			dialog_button.Click += delegate {
-				dialog_text.Text = "You clicked the button " + _clickCount + " times.";
 				_clickCount++;
+				dialog_text.Text = "You clicked the button " + _clickCount + " times.";
 			};
 
 			Button dialog_dismiss_button = view.FindViewById<Button>(Resource.Id.btnDismiss);

@@ -194,8 +194,8 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 
         public string displayLatitude(double input)
         {
-            int g = (int)input;
-            double g1 = input - g;
+            int g = (int)Math.Abs(input);
+            double g1 = Math.Abs(input) - g;
             double mm = (int)(g1 * 60);
             double s = Math.Round(((g1 - (mm / 60)) * 3600) * 100) / 100;
             string d;
@@ -214,8 +214,8 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 
         public string displayLongitude(double input)
         {
-            int g = (int)input;
-            double g1 = input - g;
+            int g = (int)Math.Abs(input);
+            double g1 = Math.Abs(input) - g;
             double mm = (int)(g1 * 60);
             double s = Math.Round(((g1 - (mm / 60)) * 3600) * 100) / 100;
             string d;

@@ -88,7 +88,7 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
      
         public Point getScreenSize() {
         	 if (screenSize == null) {
-        		Display display = ((IWindowManager)Context.GetSystemService(Context.WindowService)).DefaultDisplay;
+        		Display display = Context.GetSystemService(Context.WindowService).JavaCast<IWindowManager>().DefaultDisplay;
 	        	screenSize = new Point();
 	        	if ((int)Build.VERSION.SdkInt < 13) {
 	        		screenSize.X = display.Width;

@@ -285,9 +285,24 @@ Manifest.Permission.Camera
 			}
 
 			this.mSensorManager.UnregisterListener(this);
+			this.locMgr?.RemoveUpdates(this);
 			this.vwDataReceiver.DataReceived -= this.VwDataReceiver_DataReceived;
 			this.vwDataReceiver.TimeOutHandler -= this.VwDataReceiver_TimeOutHandler;
 			base.OnStop();
+		}
+
+		protected override void OnRestart()
+		{
+			base.OnRestart();
+			this.locMgr?.RequestLocationUpdates(this.locMgr.GetBestProvider(LocationUtils.createFineCriteria(), true), 0, 0, this);
+			this.vwDataReceiver.DataReceived += this.VwDataReceiver_DataReceived;
+			this.vwDataReceiver.TimeOutHandler += this.VwDataReceiver_TimeOutHandler;
+		}
+
+		protected override void OnDestroy()
+		{
+			this.vwDataReceiver.Stop();
+			base.OnDestroy();
 		}
 
 		// This method is required to implement
