@@ -307,7 +307,7 @@ namespace ParseViewerData
             TargetsData newTargetsData = new TargetsData();
             try
             {
-                List<global::ParseViewerData.ShipDetails.AisShipDetail> l = new List<global::ParseViewerData.ShipDetails.AisShipDetail>();
+                List<ShipDetails.AisShipDetail> l = new List<ShipDetails.AisShipDetail>();
                 xdoc = XDocument.Load(_viewerAddress + @"/Targets");
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(_viewerAddress + @"/Targets"));
                 request.ContentType = "application/json";
@@ -319,11 +319,11 @@ namespace ParseViewerData
                     using (Stream responseStream = response.GetResponseStream())
                     {
 
-                        System.Xml.Serialization.XmlSerializer xmlSerializer = new System.Xml.Serialization.XmlSerializer(typeof(List<global::ParseViewerData.ShipDetails.AisShipDetail>), "http://schemas.datacontract.org/2004/07/Teldanor.ViewerTracker.droid.AugmentedReality.ShipDetails");
+                        System.Xml.Serialization.XmlSerializer xmlSerializer = new System.Xml.Serialization.XmlSerializer(typeof(List<ShipDetails.AisShipDetail>), "http://schemas.datacontract.org/2004/07/Teldanor.ViewerTracker.droid.AugmentedReality.ShipDetails");
 
 
                         StreamReader streamReader = new StreamReader(responseStream);
-                        l = (List<global::ParseViewerData.ShipDetails.AisShipDetail>)xmlSerializer.Deserialize(streamReader);
+                        l = (List<ShipDetails.AisShipDetail>)xmlSerializer.Deserialize(streamReader);
 
                         streamReader.Close();
                         newTargetsData.Targets = l;
@@ -348,11 +348,11 @@ namespace ParseViewerData
 
         public TargetsData()
         {
-            Targets = new List<global::ParseViewerData.ShipDetails.AisShipDetail>();
-            this.Status = global::ParseViewerData.Status.Succes;
+            Targets = new List<ShipDetails.AisShipDetail>();
+            this.Status = Status.Succes;
         }
 
-        public List<global::ParseViewerData.ShipDetails.AisShipDetail> Targets { get; set; }
+        public List<ShipDetails.AisShipDetail> Targets { get; set; }
 
     }
 
@@ -461,7 +461,7 @@ namespace ParseViewerData
 
             this.ChartInfo = new ChartInfo();
             this.ShipInfo = new ShipInfo();
-            this.Status = global::ParseViewerData.Status.Succes;
+            this.Status = Status.Succes;
 
         }
         public ChartInfo ChartInfo { get; set; }

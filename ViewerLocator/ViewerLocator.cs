@@ -151,7 +151,7 @@ namespace Teldanor.Mobile.Tools.ViewerLocator
                     string message = Encoding.ASCII.GetString(bytes);
                     if (message.StartsWith(this.Magic) && message.EndsWith("\r\n"))
                     {
-                        char[] trim = {(char)0x0a, (char)0x0d};
+                        char[] trim = {'\n', '\r'};
                         string ip = message.Substring(this.Magic.Length).TrimEnd(trim);
                         if (this.OnIPFound != null)
                         {

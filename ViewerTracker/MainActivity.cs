@@ -354,7 +354,7 @@ namespace Teldanor.ViewerTracker.droid
 
 			if (requestCode == 0)
 			{
-				if ((int)resultCode == (int)Result.Ok)
+				if (resultCode == Result.Ok)
 				{
 					var msg = data.GetStringExtra("scancode");
 					RunOnUiThread(() =>
@@ -381,7 +381,7 @@ namespace Teldanor.ViewerTracker.droid
 
 			}
 
-			if ((requestCode == 1) && (int)resultCode == (int)Result.Ok)
+			if ((requestCode == 1) && resultCode == Result.Ok)
 			{
 				var msg = data.GetStringExtra("returncode");
 				RunOnUiThread(() =>

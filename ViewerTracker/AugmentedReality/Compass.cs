@@ -157,9 +157,7 @@ Manifest.Permission.Camera
 					this.firstOver20Targets = true;
 				}
 
-				data.Targets.Sort((global::ParseViewerData.ShipDetails.AisShipDetail x, global::ParseViewerData.ShipDetails.AisShipDetail y)
-					=>
-				x.straightDistanceFromLocation.CompareTo(y.straightDistanceFromLocation));
+				data.Targets.Sort((x, y) => x.straightDistanceFromLocation.CompareTo(y.straightDistanceFromLocation));
 
 				for(int i = 0; i < counter; i++)
 				{

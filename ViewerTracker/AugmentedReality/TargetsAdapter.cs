@@ -39,16 +39,15 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 				parent,
 				false);
 
-			Android.Views.View view = row as LinearLayout;
-			TextView txtMMSI = view.FindViewById<TextView>(Resource.Id.txtMMSI);
-			TextView txtName = view.FindViewById<TextView>(Resource.Id.txtName);
-			TextView txtDist = view.FindViewById<TextView>(Resource.Id.txtDist);
+			TextView txtMMSI = row.FindViewById<TextView>(Resource.Id.txtMMSI);
+			TextView txtName = row.FindViewById<TextView>(Resource.Id.txtName);
+			TextView txtDist = row.FindViewById<TextView>(Resource.Id.txtDist);
 
 			txtMMSI.SetText(properties.MMSI, TextView.BufferType.Normal);
 			txtName.SetText(properties.Name, TextView.BufferType.Normal);
 			txtDist.SetText(properties.straightDistanceFromLocation.ToString() + " Km", TextView.BufferType.Normal);
 
-			return view;
+			return row;
 		}
 
 		public void UpdateTargets(List<AisShipDetail> targts)
