@@ -47,13 +47,10 @@ namespace ParseViewerData
             //((T.x - T)* 60 - T1.x)* 60
             latitudeMin = (int)latitudeMin;
             double latitudeSec = (((val - latitude) * 60 - latitudeMin) * 60);
-            string format = "{0:00}° {1:00}' {2:00.00#####}\" {3}";
             string end = new String('0', nrOfDecimals);
+            string format = "{0:00}° {1:00}' {2:00." + end + "}\" {3}";
 
-            format = "{0:00}° {1:00}' {2:00." + end + "}\" {3}";
-
-            object[] parameters = new object[] {latitude, latitudeMin,latitudeSec, directionTxt };
-            return string.Format(format, parameters);
+            return string.Format(format, latitude, latitudeMin, latitudeSec, directionTxt);
 
         }
 
@@ -75,12 +72,10 @@ namespace ParseViewerData
             longitudeMin = (int)longitudeMin;
             double longitudeSec = (((val - longitude) * 60 - longitudeMin) * 60);
 
-            string format = "{0:000}° {1:00}' {2:00.00#####}\" {3}";
             string end = new String('0', nrOfDecimals);
-            format = "{0:000}° {1:00}' {2:00." + end + "}\" {3}";
+            string format = "{0:000}° {1:00}' {2:00." + end + "}\" {3}";
 
-            object[] parameters = new object[] { longitude, longitudeMin, longitudeSec, directionTxt };
-            return string.Format(format, parameters);
+            return string.Format(format, longitude, longitudeMin, longitudeSec, directionTxt);
 
         }
 
@@ -92,26 +87,24 @@ namespace ParseViewerData
 
         public static string ToHeadingString(this double value)
         {
-            double dvalue = value;
-            if (dvalue == 511)
+            if (value == 511)
                 return "N/A";
 
             if (!AisConst.ValidHeading(value))
                 return ValueConverterDefaultValues.OutOfRangeText;
 
-            return string.Format("{0:0.0} º", dvalue);
+            return string.Format("{0:0.0} º", value);
         }
 
         public static string ToCogString(this double value)
         {
-            double dvalue = value;
-            if (dvalue == 360)
+            if (value == 360)
                 return ValueConverterDefaultValues.NotAvailableText;
 
             if (!AisConst.ValidCOG(value))
                 return ValueConverterDefaultValues.OutOfRangeText;
 
-            return string.Format("{0:0.0} º", dvalue);
+            return string.Format("{0:0.0} º", value);
         }
 
         public static string ToSogString(this double value)
@@ -143,14 +136,13 @@ namespace ParseViewerData
 
     public static string ToRotString(this double value)
     {
-        double dvalue = value;
-        if (dvalue == 710)
+        if (value == 710)
             return ValueConverterDefaultValues.NotAvailableText;
 
         if (!AisConst.ValidROT(value))
             return ValueConverterDefaultValues.OutOfRangeText;
 
-        return string.Format("{0:0.0} {1}", dvalue, "º/m");
+        return string.Format("{0:0.0} {1}", value, "º/m");
     }
 
 
@@ -307,7 +299,6 @@ namespace ParseViewerData
             TargetsData newTargetsData = new TargetsData();
             try
             {
-                List<ShipDetails.AisShipDetail> l = new List<ShipDetails.AisShipDetail>();
                 xdoc = XDocument.Load(_viewerAddress + @"/Targets");
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(_viewerAddress + @"/Targets"));
                 request.ContentType = "application/json";
@@ -323,18 +314,16 @@ namespace ParseViewerData
 
 
                         StreamReader streamReader = new StreamReader(responseStream);
-                        l = (List<ShipDetails.AisShipDetail>)xmlSerializer.Deserialize(streamReader);
+                        newTargetsData.Targets = (List<ShipDetails.AisShipDetail>)xmlSerializer.Deserialize(streamReader);
 
                         streamReader.Close();
-                        newTargetsData.Targets = l;
                         newTargetsData.Status = Status.Succes;
                     }
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string error = ex.Message;
                 newTargetsData.Status = Status.WrongAddress;
             }
             return newTargetsData;

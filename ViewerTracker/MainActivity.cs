@@ -220,8 +220,7 @@ namespace Teldanor.ViewerTracker.droid
 
 		private int ConvertPixelsToDp(float pixelValue)
 		{
-			var dp = (int)((pixelValue) / Resources.DisplayMetrics.Density);
-			return dp;
+			return (int)(pixelValue / Resources.DisplayMetrics.Density);
 		}
 
 		private void vwDataReceiver_DataReceived(object sender, EventArgs e)
@@ -272,8 +271,7 @@ namespace Teldanor.ViewerTracker.droid
 			{
 				if (chart != null)
 				{
-					Drawable bd2 = Drawable.CreateFromStream(new MemoryStream(Convert.FromBase64String(chart)), null);
-					chartImg.SetImageDrawable(bd2);
+					chartImg.SetImageDrawable(Drawable.CreateFromStream(new MemoryStream(Convert.FromBase64String(chart)), null));
 				}
 
 			});
@@ -515,8 +513,7 @@ namespace Teldanor.ViewerTracker.droid
 
 		public bool CheckIP(string ip)
 		{
-			IPAddress theaddress;
-			return IPAddress.TryParse(ip, out theaddress);
+			return IPAddress.TryParse(ip, out _);
 		}
 
 		void StartUpWIFI()

@@ -84,8 +84,7 @@ Manifest.Permission.Camera
 
 			if(this.Intent.Extras != null)
 			{
-				string testAddress = this.Intent.Extras.GetString("ViewerAddress");
-				this.vwDataReceiver.ViewerAddress = testAddress;
+				this.vwDataReceiver.ViewerAddress = this.Intent.Extras.GetString("ViewerAddress");
 			}
 
 			this.vwDataReceiver.DataReceived += this.VwDataReceiver_DataReceived;
@@ -350,8 +349,7 @@ Manifest.Permission.Camera
 
 		public string CreateGUID()
 		{
-			Guid gid = Guid.NewGuid();
-			return gid.ToString();
+			return Guid.NewGuid().ToString();
 		}
 
 		public bool OnEditorAction(TextView v, ImeAction actionId, KeyEvent e)

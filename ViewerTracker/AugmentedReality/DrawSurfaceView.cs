@@ -144,18 +144,14 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 
 		protected double distInMetres(AisShipDetail me, AisShipDetail u)
 		{
-			double latOneKiloEarth = me.Latitude;
-			double lonOneKiloEarth = me.Longitude;
-			double latTwoKiloEarth = u.Latitude;
-			double lonTwoKiloEarth = u.Longitude;
 			double radiusEarthKilo = 6371;
-			double Rad1 = Java.Lang.Math.ToRadians(latTwoKiloEarth - latOneKiloEarth);
-			double Rad2 = Java.Lang.Math.ToRadians(lonTwoKiloEarth - lonOneKiloEarth);
+			double Rad1 = Java.Lang.Math.ToRadians(u.Latitude - me.Latitude);
+			double Rad2 = Java.Lang.Math.ToRadians(u.Longitude - me.Longitude);
 			double sinRad1 = System.Math.Sin(Rad1 / 2);
 			double sinRad2 = System.Math.Sin(Rad2 / 2);
 			double ValueC = System.Math.Pow(sinRad1, 2) + System.Math.Pow(sinRad2, 2)
-											 * System.Math.Cos(Java.Lang.Math.ToRadians(latOneKiloEarth))
-											 * System.Math.Cos(Java.Lang.Math.ToRadians(latTwoKiloEarth));
+											 * System.Math.Cos(Java.Lang.Math.ToRadians(me.Latitude))
+											 * System.Math.Cos(Java.Lang.Math.ToRadians(u.Latitude));
 			double ValueD = 2 * System.Math.Atan2(System.Math.Sqrt(ValueC), System.Math.Sqrt(1 - ValueC));
 			return radiusEarthKilo * ValueD * 1000;
 		}
@@ -173,8 +169,7 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 
 		public override bool OnTouchEvent(MotionEvent e)
 		{
-			var action = e.Action;
-			bool bResult = (action & MotionEventActions.Mask) == MotionEventActions.Down;
+			bool bResult = (e.Action & MotionEventActions.Mask) == MotionEventActions.Down;
 
 			return bResult && this.GetClosestPoint(e.GetX(), e.GetY());
 		}
