@@ -88,7 +88,7 @@ namespace ParseViewerData
         public static string ToHeadingString(this double value)
         {
             if (value == 511)
-                return "N/A";
+                return ValueConverterDefaultValues.NotAvailableText;
 
             if (!AisConst.ValidHeading(value))
                 return ValueConverterDefaultValues.OutOfRangeText;

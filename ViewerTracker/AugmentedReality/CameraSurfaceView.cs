@@ -90,7 +90,7 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
         	 if (screenSize == null) {
         		Display display = Context.GetSystemService(Context.WindowService).JavaCast<IWindowManager>().DefaultDisplay;
 	        	screenSize = new Point();
-	        	if ((int)Build.VERSION.SdkInt < 13) {
+	        	if (Build.VERSION.SdkInt < BuildVersionCodes.HoneycombMr2) {
 	        		screenSize.X = display.Width;
 	        		screenSize.Y = display.Height;        		
 	        	} else {

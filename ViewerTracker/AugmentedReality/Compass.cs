@@ -66,7 +66,7 @@ Manifest.Permission.Camera
 			this.SetContentView(Resource.Layout.Compass);
 			this.progressBar = this.FindViewById<ProgressBar>(Resource.Id.progressBar);
 			this.loadingPanel = this.FindViewById<RelativeLayout>(Resource.Id.loadingPanel);
-			ISharedPreferences preferences = Application.Context.GetSharedPreferences("CoordinatesPreferences2", 0);
+			ISharedPreferences preferences = Application.Context.GetSharedPreferences("CoordinatesPreferences2", FileCreationMode.Private);
 			this.cLat = preferences.GetFloat("Lat", 51.38963f);
 			this.cLon = preferences.GetFloat("Lon", 4.591419f);
 			this.km = preferences.GetString("Km", "0,1");

@@ -50,7 +50,7 @@ namespace Android.Content
 			return Phone.Service(name);
 		}
 
-		public ISharedPreferences GetSharedPreferences(string name, int mode)
+		public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)
 		{
 			return Phone.Preferences(name);
 		}
@@ -101,6 +101,11 @@ namespace Android.Content
 	public enum ActivityFlags
 	{
 		ReorderToFront = 131072
+	}
+
+	public enum FileCreationMode
+	{
+		Private = 0
 	}
 
 	public interface ISharedPreferences
@@ -237,6 +242,7 @@ namespace Android.OS
 
 	public enum BuildVersionCodes
 	{
+		HoneycombMr2 = 13,
 		M = 23
 	}
 }
