@@ -527,11 +527,11 @@ namespace Teldanor.ViewerTracker.droid
 		public bool CheckWIFI()
 		{
 			var cManager = (ConnectivityManager)GetSystemService(Context.ConnectivityService);
-			var info = cManager.ActiveNetworkInfo;
-			if (info != null && info.IsConnected)
+			var networkInfo = cManager.ActiveNetworkInfo;
+			if (networkInfo != null && networkInfo.IsConnected)
 			{
-				var mywifi = cManager.GetNetworkInfo(ConnectivityType.Wifi);
-				if (mywifi.GetState() == NetworkInfo.State.Connected)
+				var wifiInfo = cManager.GetNetworkInfo(ConnectivityType.Wifi);
+				if (wifiInfo.GetState() == NetworkInfo.State.Connected)
 				{
 					return true;
 				}

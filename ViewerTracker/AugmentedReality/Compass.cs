@@ -160,7 +160,7 @@ Manifest.Permission.Camera
 
 				for(int i = 0; i < counter; i++)
 				{
-					var newChange = new ShipDetails.AisShipDetail
+					var target = new ShipDetails.AisShipDetail
 					{
 						AisVersion = data.Targets[i].AisVersion,
 						AvgSpeed = data.Targets[i].AvgSpeed,
@@ -225,9 +225,9 @@ Manifest.Permission.Camera
 
 					double.TryParse(this.km, out double kmFromLocation);
 
-					if(newChange.straightDistanceFromLocation <= kmFromLocation)
+					if(target.straightDistanceFromLocation <= kmFromLocation)
 					{
-						inRange.Add(newChange);
+						inRange.Add(target);
 					}
 				}
 			}

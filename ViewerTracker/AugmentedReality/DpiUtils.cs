@@ -5,9 +5,9 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 
 	public class DpiUtils
 	{
-		public static int getPxFromDpi(Context _context, int _px)
+		public static int getPxFromDpi(Context context, int dp)
 		{
-			return (int) TypedValue.ApplyDimension(ComplexUnitType.Dip, _px, _context.Resources.DisplayMetrics);
+			return (int) TypedValue.ApplyDimension(ComplexUnitType.Dip, dp, context.Resources.DisplayMetrics);
 		}
 
 		public static int getDpiFromPx(Context context, int dp)

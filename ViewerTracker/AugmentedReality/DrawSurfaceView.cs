@@ -13,10 +13,10 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 	public class DrawSurfaceView : View
 	{
 		public static List<AisShipDetail> props = new List<AisShipDetail>();
-		private double OFFSET;
+		private double offset;
 		private double screenWidth;
 		private double screenHeight;
-		private Compass myCont;
+		private Compass compass;
 		private Bitmap dBlip;
 		private Bitmap dLabel;
 		private Bitmap dSpot;
@@ -36,7 +36,7 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 
 		public DrawSurfaceView(Context context, IAttributeSet set) : base(context, set)
 		{
-			this.myCont = (Compass)context;
+			this.compass = (Compass)context;
 			this.me.Latitude = 51.389617;
 			this.me.Longitude = 4.591398;
 			this.me.Name = "Me";
@@ -83,7 +83,7 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 					var ptDistanceFromLoc = this.distInMetres(this.me, point);
 					if(ptDistanceFromLoc > this.mRadar.Width / 2 - this.mRadar.Width * 0.15)
 						ptDistanceFromLoc = this.mRadar.Width / 2 - this.mRadar.Width * 0.15;
-					var pointBearing = bearing(this.me.Latitude, this.me.Longitude, point.Latitude, point.Longitude) - this.OFFSET;
+					var pointBearing = bearing(this.me.Latitude, this.me.Longitude, point.Latitude, point.Longitude) - this.offset;
 
 					if(pointBearing < 0)
 						pointBearing = (pointBearing + 360) % 360;
@@ -133,7 +133,7 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 
 		public void setOffset(float offset)
 		{
-			this.OFFSET = offset;
+			this.offset = offset;
 		}
 
 		public void setMyLocation(double latitude, double longitude)
@@ -142,18 +142,18 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 			this.me.Longitude = longitude;
 		}
 
-		protected double distInMetres(AisShipDetail me, AisShipDetail u)
+		protected double distInMetres(AisShipDetail me, AisShipDetail target)
 		{
 			double radiusEarthKilo = 6371;
-			double Rad1 = Java.Lang.Math.ToRadians(u.Latitude - me.Latitude);
-			double Rad2 = Java.Lang.Math.ToRadians(u.Longitude - me.Longitude);
-			double sinRad1 = System.Math.Sin(Rad1 / 2);
-			double sinRad2 = System.Math.Sin(Rad2 / 2);
-			double ValueC = System.Math.Pow(sinRad1, 2) + System.Math.Pow(sinRad2, 2)
+			double deltaLatitude = Java.Lang.Math.ToRadians(target.Latitude - me.Latitude);
+			double deltaLongitude = Java.Lang.Math.ToRadians(target.Longitude - me.Longitude);
+			double sinHalfDeltaLatitude = System.Math.Sin(deltaLatitude / 2);
+			double sinHalfDeltaLongitude = System.Math.Sin(deltaLongitude / 2);
+			double haversine = System.Math.Pow(sinHalfDeltaLatitude, 2) + System.Math.Pow(sinHalfDeltaLongitude, 2)
 											 * System.Math.Cos(Java.Lang.Math.ToRadians(me.Latitude))
-											 * System.Math.Cos(Java.Lang.Math.ToRadians(u.Latitude));
-			double ValueD = 2 * System.Math.Atan2(System.Math.Sqrt(ValueC), System.Math.Sqrt(1 - ValueC));
-			return radiusEarthKilo * ValueD * 1000;
+											 * System.Math.Cos(Java.Lang.Math.ToRadians(target.Latitude));
+			double centralAngle = 2 * System.Math.Atan2(System.Math.Sqrt(haversine), System.Math.Sqrt(1 - haversine));
+			return radiusEarthKilo * centralAngle * 1000;
 		}
 
 		protected static double bearing(double lat1, double lon1, double lat2, double lon2)
@@ -198,7 +198,7 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 							 && y1<this.getPoints()[closestIndex].Y + 75
 							 && y1> this.getPoints()[closestIndex].Y - 75)
 			{
-				this.myCont.ShowDetails(closestIndex);
+				this.compass.ShowDetails(closestIndex);
 
 				return true;
 			}

@@ -33,7 +33,7 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 
 		public override Android.Views.View GetView(int position, Android.Views.View convertView, Android.Views.ViewGroup parent)
 		{
-			AisShipDetail properties = this._targetsList[position];
+			AisShipDetail target = this._targetsList[position];
 			var row = convertView ?? this.context.LayoutInflater.Inflate(
 				Resource.Layout.Targets_List_Item,
 				parent,
@@ -43,17 +43,17 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 			TextView txtName = row.FindViewById<TextView>(Resource.Id.txtName);
 			TextView txtDist = row.FindViewById<TextView>(Resource.Id.txtDist);
 
-			txtMMSI.SetText(properties.MMSI, TextView.BufferType.Normal);
-			txtName.SetText(properties.Name, TextView.BufferType.Normal);
-			txtDist.SetText(properties.straightDistanceFromLocation.ToString() + " Km", TextView.BufferType.Normal);
+			txtMMSI.SetText(target.MMSI, TextView.BufferType.Normal);
+			txtName.SetText(target.Name, TextView.BufferType.Normal);
+			txtDist.SetText(target.straightDistanceFromLocation.ToString() + " Km", TextView.BufferType.Normal);
 
 			return row;
 		}
 
-		public void UpdateTargets(List<AisShipDetail> targts)
+		public void UpdateTargets(List<AisShipDetail> targets)
 		{
 			this._targetsList.Clear();
-			this._targetsList.AddRange(targts);
+			this._targetsList.AddRange(targets);
 			this.NotifyDataSetChanged();
 		}
 	}

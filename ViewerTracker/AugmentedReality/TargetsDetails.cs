@@ -29,7 +29,7 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
         TextView targetCog;
         TextView targetRot;
         TextView targetBlueSign;
-        TextView targetPersonel;
+        TextView targetPersonnel;
         TextView targetPassengers;
         TextView targetCrew;
         TextView targetDestination;
@@ -64,7 +64,7 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
             targetCog = FindViewById<TextView>(Resource.Id.TargetCOG);
             targetRot = FindViewById<TextView>(Resource.Id.TargetROT);
             targetBlueSign = FindViewById<TextView>(Resource.Id.TargetBlueSign);
-            targetPersonel = FindViewById<TextView>(Resource.Id.TargetPersonnel);
+            targetPersonnel = FindViewById<TextView>(Resource.Id.TargetPersonnel);
             targetPassengers = FindViewById<TextView>(Resource.Id.TargetPassengers);
             targetCrew = FindViewById<TextView>(Resource.Id.TargetCrew);
             targetDestination = FindViewById<TextView>(Resource.Id.TargetDestination);
@@ -150,9 +150,9 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 
                 if (pointDetails.M655_ShipboardPersonnel != 0)
                 {
-                    targetPersonel.Text = pointDetails.M655_ShipboardPersonnel.ToString();
+                    targetPersonnel.Text = pointDetails.M655_ShipboardPersonnel.ToString();
                 }
-                else { targetPersonel.Text = "N/A"; }
+                else { targetPersonnel.Text = "N/A"; }
 
                 if (pointDetails.M655_Passengers != 0)
                 {
@@ -194,41 +194,41 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 
         public string displayLatitude(double input)
         {
-            int g = (int)Math.Abs(input);
-            double g1 = Math.Abs(input) - g;
-            double mm = (int)(g1 * 60);
-            double s = Math.Round(((g1 - (mm / 60)) * 3600) * 100) / 100;
-            string d;
+            int degrees = (int)Math.Abs(input);
+            double fraction = Math.Abs(input) - degrees;
+            double minutes = (int)(fraction * 60);
+            double seconds = Math.Round(((fraction - (minutes / 60)) * 3600) * 100) / 100;
+            string hemisphere;
 
             if (input >= 0)
             {
-                d = "N";
+                hemisphere = "N";
             }
             else
             {
-                d = "S";
+                hemisphere = "S";
             }
 
-            return g.ToString() + "\u00B0 " + mm.ToString() + "\u0027 " + s.ToString() + "\u0022 " + d;
+            return degrees.ToString() + "\u00B0 " + minutes.ToString() + "\u0027 " + seconds.ToString() + "\u0022 " + hemisphere;
         }
 
         public string displayLongitude(double input)
         {
-            int g = (int)Math.Abs(input);
-            double g1 = Math.Abs(input) - g;
-            double mm = (int)(g1 * 60);
-            double s = Math.Round(((g1 - (mm / 60)) * 3600) * 100) / 100;
-            string d;
+            int degrees = (int)Math.Abs(input);
+            double fraction = Math.Abs(input) - degrees;
+            double minutes = (int)(fraction * 60);
+            double seconds = Math.Round(((fraction - (minutes / 60)) * 3600) * 100) / 100;
+            string hemisphere;
             if (input >= 0)
             {
-                d = "E";
+                hemisphere = "E";
             }
             else
             {
-                d = "W";
+                hemisphere = "W";
             }
 
-            return g.ToString() + "\u00B0 " + mm.ToString() + "\u0027 " + s.ToString() + "\u0022 " + d;
+            return degrees.ToString() + "\u00B0 " + minutes.ToString() + "\u0027 " + seconds.ToString() + "\u0022 " + hemisphere;
         }
 
         public string displayDegrees(double input)

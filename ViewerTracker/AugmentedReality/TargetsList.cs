@@ -16,7 +16,7 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
         ImageButton ibtnBackToCamera;
         ListView targetList;
         TargetsAdapter targetsAdapter;
-        List<AisShipDetail> props2= new List<AisShipDetail>();
+        List<AisShipDetail> targets= new List<AisShipDetail>();
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -30,9 +30,9 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
             ibtnBackToCamera = FindViewById<ImageButton>(Resource.Id.btnBackToCamera);
             ibtnBackToCamera.Click += IbtnBackToCamera_Click;
           
-            props2 = DataHolder.getInstance().getData();
+            targets = DataHolder.getInstance().getData();
 
-            targetsAdapter = new TargetsAdapter(this, props2);
+            targetsAdapter = new TargetsAdapter(this, targets);
             targetList.Adapter = targetsAdapter;
             targetList.ItemClick += TargetList_ItemClick;
         }
