@@ -84,6 +84,7 @@ namespace Teldanor.Mobile.Tools.ViewerLocator
         {
             if (!this._threadRunning)
             {
+                this._threadRunning = true;
                 this._locatorThread = new Thread(new ParameterizedThreadStart(ViewerLocator.LocatorThreadFunction));
                 this._locatorThread.Name = "Viewer Locator Thread";
                 this._locatorThread.IsBackground = true;
@@ -153,9 +154,14 @@ namespace Teldanor.Mobile.Tools.ViewerLocator
                     {
                         char[] trim = {'\n', '\r'};
                         string ip = message.Substring(this.Magic.Length).TrimEnd(trim);
+                        if (!IPAddress.TryParse(ip, out IPAddress address))
+                        {
+                            // Not an address: keep waiting for the viewer's datagram.
+                            return;
+                        }
                         if (this.OnIPFound != null)
                         {
-                            this.OnIPFound(IPAddress.Parse(ip));
+                            this.OnIPFound(address);
                         }
                         this._threadStopping = true;
                         this._found = true;

@@ -47,7 +47,8 @@ namespace ViewerTracker.Tests
 		public void DatagramWithMagicRaisesOnIPFound()
 		{
 			var locator = new ViewerLocator { Port = TestPort, Timeout = 5 };
-			var result = Run(locator, () => { Thread.Sleep(300); Send(locator.Magic + "127.0.0.1\r\n"); });
+			// a datagram whose address does not parse is passed over
+			var result = Run(locator, () => { Thread.Sleep(300); Send(locator.Magic + "127.0.0.x\r\n"); Send(locator.Magic + "127.0.0.1\r\n"); });
 			Assert.Equal("127.0.0.1", result.found);
 			Assert.False(result.notFound);
 			Assert.Null(result.error);
