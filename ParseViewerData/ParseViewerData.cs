@@ -167,7 +167,7 @@ namespace ParseViewerData
             {
                 if (value != null)
                 {
-                    if (value.StartsWith("http://"))
+                    if (value.StartsWith("http://") || value.StartsWith("https://"))
                     {
                         _viewerAddress = value;
                     }
@@ -374,6 +374,7 @@ namespace ParseViewerData
 
         private ParseViewerData _parseViewerData = new ParseViewerData();
         private Timer _timer = new Timer(3000);
+        private readonly object _polling = new object();
         private int _timeOut = 60;
         public TargetsDataReceiver()
         {
@@ -385,7 +386,17 @@ namespace ParseViewerData
 
         void _timer_Elapsed(object sender, object e)
         {
-            GetTargetsData();
+            // a poll that outlasts the interval is not overlapped by the next
+            if (!System.Threading.Monitor.TryEnter(_polling))
+                return;
+            try
+            {
+                GetTargetsData();
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(_polling);
+            }
         }
 
         //stops the polling, when the screen that reads the targets is closed
@@ -517,6 +528,7 @@ namespace ParseViewerData
         }
         private ParseViewerData _parseViewerData = new ParseViewerData();
         private Timer _timer = new Timer(3000);
+        private readonly object _polling = new object();
         private int _timeOut = 60;
 
         public ViewerDataReceiver()
@@ -540,7 +552,17 @@ namespace ParseViewerData
 
         void _timer_Elapsed(object sender, object e)
         {
-            GetViewerData();
+            // a poll that outlasts the interval is not overlapped by the next
+            if (!System.Threading.Monitor.TryEnter(_polling))
+                return;
+            try
+            {
+                GetViewerData();
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(_polling);
+            }
         }
 
         //stops the polling, when the screen that shows the charts is closed

@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using ParseViewerData;
 using Teldanor.EcdisViewer;
 using Xunit;
@@ -46,6 +50,7 @@ namespace ViewerTracker.Tests
 				Assert.Equal("205100001", first.MMSI);
 				Assert.Equal(0.5, first.straightDistanceFromLocation, 2);
 				Assert.Equal(global::ParseViewerData.ShipDetails.TransponderType.ClassB, first.Transponder);
+				Assert.Equal("https://127.0.0.1", new ParseViewerData.ParseViewerData { ViewerAddress = "https://127.0.0.1" }.ViewerAddress);
 			}
 		}
 
@@ -62,6 +67,43 @@ namespace ViewerTracker.Tests
 				Assert.NotNull(received);
 				Assert.Equal((64, 48), PngSize(received.Charts[2]));
 				Assert.Equal("205123450", received.ShipInfo.MMSI);
+			}
+		}
+
+		[Fact]
+		public void APollThatOutlastsTheIntervalIsNotOverlappedByTheNext()
+		{
+			// a viewer that takes each request and does not answer
+			var listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			var requests = new List<TcpClient>();
+			Task.Run(() =>
+			{
+				try
+				{
+					while (true)
+					{
+						TcpClient request = listener.AcceptTcpClient();
+						lock (requests)
+							requests.Add(request);
+					}
+				}
+				catch (SocketException)
+				{
+				}
+			});
+			string address = "127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+			var charts = new ViewerDataReceiver { ViewerAddress = address };
+			var targets = new TargetsDataReceiver { ViewerAddress = address };
+			// the first polls (at 3 s) still wait when the timer ticks again at 6 s
+			Thread.Sleep(7500);
+			charts.Stop();
+			targets.Stop();
+			listener.Stop();
+			lock (requests)
+			{
+				Assert.Equal(2, requests.Count);
+				requests.ForEach(request => request.Dispose());
 			}
 		}
 
