@@ -41,6 +41,8 @@ namespace Teldanor.ViewerTracker.droid
             {
                 if (t.Status == System.Threading.Tasks.TaskStatus.RanToCompletion)
                     HandleScanResult(t.Result);
+                else
+                    Finish();
             });
         }
 

@@ -19,6 +19,14 @@ namespace Teldanor.ViewerTracker.droid
 		// Dialog listener event
 		public event DialogEventHandler Dismissed;
 
+		public override void OnCreate(Bundle savedInstanceState)
+		{
+			base.OnCreate(savedInstanceState);
+
+			//=== The style is taken when the dialog is created: set it before ===
+			SetStyle(Android.Support.V4.App.DialogFragment.StyleNoFrame, Android.Resource.Style.Theme);
+		}
+
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
 
@@ -45,8 +53,6 @@ namespace Teldanor.ViewerTracker.droid
 
 			//=== Background of this fragment should be transparent ===
 			Dialog.Window.SetBackgroundDrawable(new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent));
-
-			SetStyle(Android.Support.V4.App.DialogFragment.StyleNoFrame, Android.Resource.Style.Theme);
 
 			base.OnResume();
 		}
@@ -75,8 +81,9 @@ namespace Teldanor.ViewerTracker.droid
 
 			if (disposing)
 			{
-				//Remove button event
+				//Remove button events
 				Button_Dismiss.Click -= Button_Dismiss_Click;
+				Button_Cancel.Click -= Button_Cancel_Click;
 			}
 		}
 	}

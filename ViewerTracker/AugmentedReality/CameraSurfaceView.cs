@@ -43,13 +43,18 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
             	Android.Content.Res.Orientation orientation = this.Resources.Configuration.Orientation;
             	camera.SetPreviewDisplay(this.holder);
             } catch (IOException e) {
-            	
+            	Log.Error(TAG, e.ToString());
+            	camera.Release();
+            	camera = null;
             }
         }
      
         public void SurfaceChanged(ISurfaceHolder holder, [GeneratedEnum] Android.Graphics.Format format, int width, int height)
         {
             Log.Debug("Test", "SurfaceChanged");
+            if (camera == null) {
+            	return;
+            }
 			// キャプチャのサイズを640x480に指定
 			Camera.Parameters parameter = camera.GetParameters();
 			IList<Camera.Size> sizes = parameter.SupportedPreviewSizes;
@@ -63,7 +68,7 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 			if (mSize == null) {
 				mSize = sizes[sizes.Count / 2];
 			}
-            parameter.SetPictureSize(mSize.Width, mSize.Height);
+            parameter.SetPreviewSize(mSize.Width, mSize.Height);
             
 			camera.SetParameters(parameter);
 			camera.StartPreview();
@@ -72,6 +77,9 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
      
         public void SurfaceDestroyed(ISurfaceHolder holder) 
         {
+            if (camera == null) {
+            	return;
+            }
             camera.SetPreviewCallback(null);
            	camera.StopPreview();
            	camera.Release();

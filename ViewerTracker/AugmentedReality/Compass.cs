@@ -111,7 +111,10 @@ Manifest.Permission.Camera
 					}
 				}
 				catch(Exception)
-				{ }
+				{
+					// no enabled location provider
+					this.RunOnUiThread(() => Toast.MakeText(this, this.Resources.GetString(Resource.String.gps_error_1), ToastLength.Short).Show());
+				}
 			}
 		}
 
@@ -291,7 +294,11 @@ Manifest.Permission.Camera
 		protected override void OnRestart()
 		{
 			base.OnRestart();
-			this.locMgr?.RequestLocationUpdates(this.locMgr.GetBestProvider(LocationUtils.createFineCriteria(), true), 0, 0, this);
+			string provider = this.locMgr?.GetBestProvider(LocationUtils.createFineCriteria(), true);
+			if(provider != null)
+			{
+				this.locMgr.RequestLocationUpdates(provider, 0, 0, this);
+			}
 			this.vwDataReceiver.DataReceived += this.VwDataReceiver_DataReceived;
 			this.vwDataReceiver.TimeOutHandler += this.VwDataReceiver_TimeOutHandler;
 		}

@@ -121,13 +121,15 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 					canvas.DrawText(point.MMSI, point.X - this.labelCentreX + 15, point.Y + 32 + (2f * this.Resources.DisplayMetrics.Density), this.mPaint);
 					this.mPaint.Color = Color.ParseColor("#B3B3B3");
 					this.mPaint.TextSize = (int)(25f + 2f * this.Resources.DisplayMetrics.Density);
-					canvas.DrawText(point.Name, point.X - this.labelCentreX + 15, point.Y + 64 + (2f * this.Resources.DisplayMetrics.Density), this.mPaint);
+					canvas.DrawText(point.Name ?? "", point.X - this.labelCentreX + 15, point.Y + 64 + (2f * this.Resources.DisplayMetrics.Density), this.mPaint);
 					this.mPaint.Color = Color.ParseColor("#94945A");
 					this.mPaint.SetTypeface(Typeface.DefaultBold);
 					canvas.DrawText(point.straightDistanceFromLocation.ToString() + " Km", point.X - this.labelCentreX + 20, point.Y + (this.dLabel.Height - 15), this.mPaint);
 				}
 				catch(System.Exception ex)
-				{ }
+				{
+					Log.Error("DrawSurfaceView", ex.ToString());
+				}
 			}
 		}
 
@@ -185,7 +187,7 @@ namespace Teldanor.ViewerTracker.droid.AugmentedReality
 				double distY = System.Math.Pow(y1 - this.getPoints()[i].Y, 2);
 				double distance = distX + distY;
 
-				if(closestDistance == 0 || closestDistance > distance)
+				if(closestIndex == -1 || closestDistance > distance)
 				{
 					closestDistance = distance;
 					closestIndex = i;

@@ -184,6 +184,7 @@ namespace Android.App
 		internal string Title;
 		internal string Message;
 		internal bool Cancelable = true;
+		internal bool NoFrame;
 
 		public Dialog(Context context)
 		{
@@ -321,6 +322,7 @@ namespace Android.Support.V4.App
 		public const int StyleNoFrame = 2;
 		internal Phone Phone;
 		internal bool Created;
+		internal int Style;
 
 		public Android.App.Dialog Dialog { get; internal set; }
 		public View View { get; internal set; }
@@ -341,6 +343,7 @@ namespace Android.Support.V4.App
 
 		public void SetStyle(int style, int theme)
 		{
+			Style = style;
 		}
 
 		public void Dismiss()

@@ -291,6 +291,12 @@ namespace Android.Util
 			System.Diagnostics.Debug.WriteLine(tag + ": " + msg);
 			return 0;
 		}
+
+		public static int Error(string tag, string msg)
+		{
+			System.Console.Error.WriteLine(tag + ": " + msg);
+			return 0;
+		}
 	}
 
 	public class DisplayMetrics : Java.Lang.Object

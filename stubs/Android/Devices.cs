@@ -11,7 +11,7 @@ namespace Android.Hardware
 	public class Camera : Java.Lang.Object
 	{
 		readonly Phone phone;
-		internal Size PictureSize;
+		internal Size PreviewSize;
 		internal bool Previewing;
 
 		Camera(Phone phone)
@@ -38,18 +38,18 @@ namespace Android.Hardware
 
 		public Parameters GetParameters()
 		{
-			return new Parameters { PictureSize = PictureSize };
+			return new Parameters { PreviewSize = PreviewSize };
 		}
 
 		public void SetParameters(Parameters parameters)
 		{
-			PictureSize = parameters.PictureSize;
+			PreviewSize = parameters.PreviewSize;
 		}
 
 		public void StartPreview()
 		{
 			Previewing = true;
-			phone.Say("camera preview on, picture " + PictureSize);
+			phone.Say("camera preview on, size " + PreviewSize);
 		}
 
 		public void StopPreview()
@@ -79,13 +79,13 @@ namespace Android.Hardware
 
 		public class Parameters : Java.Lang.Object
 		{
-			internal Size PictureSize;
+			internal Size PreviewSize;
 
 			public IList<Size> SupportedPreviewSizes { get; } = new List<Size> { new Size(320, 240), new Size(640, 480), new Size(1280, 720) };
 
-			public void SetPictureSize(int width, int height)
+			public void SetPreviewSize(int width, int height)
 			{
-				PictureSize = new Size(width, height);
+				PreviewSize = new Size(width, height);
 			}
 		}
 

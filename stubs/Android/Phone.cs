@@ -353,10 +353,11 @@ namespace Android.Host
 			{
 				Activity activity = Top;
 				fragment.Phone = this;
-				fragment.Dialog = new Dialog(activity);
 				fragment.OnCreate(null);
 				if (!fragment.Created)
 					throw new InvalidOperationException("Fragment " + fragment.GetType().Name + " did not call through to super.onCreate()");
+				// the dialog takes the style set before it is made
+				fragment.Dialog = new Dialog(activity) { NoFrame = fragment.Style == DialogFragment.StyleNoFrame };
 				fragment.View = fragment.OnCreateView(activity.LayoutInflater, null, null);
 				fragment.OnResume();
 				Fragments.Add(fragment);
@@ -378,14 +379,14 @@ namespace Android.Host
 			{
 				var text = new StringBuilder("screen: " + (Top?.GetType().Name ?? "none") + " " + ScreenWidth + "x" + ScreenHeight + ", wifi " + (Wifi ? "on" : "off") + "\n");
 				foreach (DialogFragment fragment in Fragments)
-					Describe(text, fragment.View, "fragment " + fragment.GetType().Name + ": ");
+					Describe(text, fragment.View, "fragment " + fragment.GetType().Name + (fragment.Dialog.NoFrame ? " (no frame)" : "") + ": ");
 				Describe(text, Top?.Content, "");
 				foreach (Dialog dialog in Dialogs)
 					text.Append(dialog.Describe()).Append('\n');
 				if (Menu != null)
 					text.Append(Describe(Menu)).Append('\n');
 				if (Camera != null)
-					text.Append("camera: preview " + (Camera.Previewing ? "on" : "off") + ", picture " + Camera.PictureSize + "\n");
+					text.Append("camera: preview " + (Camera.Previewing ? "on" : "off") + ", size " + Camera.PreviewSize + "\n");
 				if (LocationListeners.Count > 0)
 					text.Append("gps: on\n");
 				if (scan != null)

@@ -792,6 +792,8 @@ namespace Android.Graphics
 
 		public void DrawText(string text, float x, float y, Paint paint)
 		{
+			if (text == null)
+				throw new ArgumentNullException(nameof(text), "no text to draw");
 			Drawn.Add("text \"" + text + "\" at " + x + "," + y + " " + paint.Color);
 		}
 	}

@@ -27,6 +27,7 @@ namespace ViewerTracker.Tests
 			var fragment = new ManualInputDialogFragment();
 			fragment.Dismissed += (sender, e) => text = e.Text;
 			phone.Show(fragment);
+			Assert.Contains("fragment ManualInputDialogFragment (no frame): txtIPAdress", phone.Screen());
 			phone.Type("txtIPAdress", "127.0.0.1");
 			phone.Click("btnDismiss");
 			Assert.Equal("127.0.0.1", text);

@@ -14,6 +14,18 @@ namespace ViewerTracker.Tests
 		static readonly string[] InRange = { "205100075", "205100001", "205100038", "205100112" };
 		const string OutOfRange = "205100149";
 
+		// the viewer stand-in serving its data file as changed
+		void StartViewer(System.Action<XElement> change)
+		{
+			XElement data = XElement.Load(Path.Combine(System.AppContext.BaseDirectory, "ViewerData.xml"));
+			change(data.Elements().First(e => e.Name.LocalName == "ArrayOfAisShipDetail"));
+			string file = Path.GetTempFileName();
+			data.Save(file);
+			viewer = new Viewer(file);
+			viewer.Start();
+			File.Delete(file);
+		}
+
 		void OpenCompass()
 		{
 			if (viewer == null)
@@ -42,10 +54,12 @@ namespace ViewerTracker.Tests
 		[Fact]
 		public void CompassShowsTheCameraPreviewUnderTheDrawingAndTheNearestTargetsInRange()
 		{
+			// the nearest target has no name: its label still shows its distance
+			StartViewer(targets => targets.Descendants().First(e => e.Value == InRange[0]).Parent.Elements().First(e => e.Name.LocalName == "Name").Remove());
 			OpenCompass();
 			string screen = phone.Screen();
 			Assert.True(screen.IndexOf("cameraSurfaceView CameraSurfaceView") < screen.IndexOf("drawSurfaceView DrawSurfaceView"));
-			Assert.Contains("camera: preview on, picture 640x480", screen);
+			Assert.Contains("camera: preview on, size 640x480", screen);
 			Assert.Contains(said, line => line.StartsWith("permissions asked: ACCESS_COARSE_LOCATION Granted"));
 			WaitForToast(Resource.String.to_many_targets_found);
 			WaitForDrawing("text \"" + InRange[0] + "\"");
@@ -115,15 +129,9 @@ namespace ViewerTracker.Tests
 		[Fact]
 		public void NoTargetFromTheViewerGivesNoTargetInRange()
 		{
-			XElement data = XElement.Load(Path.Combine(System.AppContext.BaseDirectory, "ViewerData.xml"));
-			data.Elements().First(e => e.Name.LocalName == "ArrayOfAisShipDetail").RemoveNodes();
-			string file = Path.GetTempFileName();
-			data.Save(file);
-			viewer = new Viewer(file);
-			viewer.Start();
+			StartViewer(targets => targets.RemoveNodes());
 			OpenCompass();
 			WaitForToast(Resource.String.no_target_in_range);
-			File.Delete(file);
 		}
 
 		[Fact]
@@ -132,14 +140,21 @@ namespace ViewerTracker.Tests
 			OpenCompass();
 			WaitForDrawing("text \"205100001\" at 324,911");
 			// a label is where it was last drawn (new data from the viewer is placed at the next draw)
-			WaitFor(() =>
+			void Touch(float dx, float dy)
 			{
-				var target = DataHolder.getInstance().getData().First(t => t.MMSI == "205100001");
-				if (target.X != 0)
-					phone.Touch("drawSurfaceView", target.X + 20, target.Y + 10);
-				return phone.Top is TargetsDetails;
-			});
-			Assert.Equal("  TargetMMSI TextView \"205100001\"", Field("TargetMMSI"));
+				WaitFor(() =>
+				{
+					var target = DataHolder.getInstance().getData().First(t => t.MMSI == "205100001");
+					if (target.X != 0)
+						phone.Touch("drawSurfaceView", target.X + dx, target.Y + dy);
+					return phone.Top is TargetsDetails;
+				});
+				Assert.Equal("  TargetMMSI TextView \"205100001\"", Field("TargetMMSI"));
+			}
+			Touch(20, 10);
+			// a touch right on the label's anchor
+			phone.Back();
+			Touch(0, 0);
 		}
 
 		[Fact]
