@@ -347,6 +347,24 @@ namespace ParseViewerData
 
     
 
+    static class Polling
+    {
+        // runs the poll unless the last one, still running, holds the gate: a poll that outlasts the interval is not overlapped by the next
+        public static void UnlessBusy(object gate, Action poll)
+        {
+            if (!System.Threading.Monitor.TryEnter(gate))
+                return;
+            try
+            {
+                poll();
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(gate);
+            }
+        }
+    }
+
     public class TargetsDataReceiver
     {
         private DateTime lastreceived;
@@ -386,17 +404,7 @@ namespace ParseViewerData
 
         void _timer_Elapsed(object sender, object e)
         {
-            // a poll that outlasts the interval is not overlapped by the next
-            if (!System.Threading.Monitor.TryEnter(_polling))
-                return;
-            try
-            {
-                GetTargetsData();
-            }
-            finally
-            {
-                System.Threading.Monitor.Exit(_polling);
-            }
+            Polling.UnlessBusy(_polling, GetTargetsData);
         }
 
         //stops the polling, when the screen that reads the targets is closed
@@ -552,17 +560,7 @@ namespace ParseViewerData
 
         void _timer_Elapsed(object sender, object e)
         {
-            // a poll that outlasts the interval is not overlapped by the next
-            if (!System.Threading.Monitor.TryEnter(_polling))
-                return;
-            try
-            {
-                GetViewerData();
-            }
-            finally
-            {
-                System.Threading.Monitor.Exit(_polling);
-            }
+            Polling.UnlessBusy(_polling, GetViewerData);
         }
 
         //stops the polling, when the screen that shows the charts is closed
